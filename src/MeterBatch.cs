@@ -109,9 +109,8 @@ namespace Jaltelio.Common.Hardware.WaterMeter.WaterMeterCore
 
 		private void AddMeterTypeToBatch(IWaterMeterWithRegisters meterToAdd)
 		{
-			// All() is true on an empty collection, so the first meter with registers always loads
-			// configuration.
-			if (_meterTypeRegistersCollection.All(mtr => mtr.MeterType == meterToAdd.GetType()))
+			// Only the first meter of each type loads that type's configuration.
+			if (!_meterTypeRegistersCollection.Any(mtr => mtr.MeterType == meterToAdd.GetType()))
 			{
 				_meterTypeRegistersCollection.Add(new MeterTypeRegisters(meterToAdd.GetType()));
 				meterToAdd.LoadConfiguration(!string.IsNullOrEmpty(_sourceLocation)
@@ -284,13 +283,13 @@ namespace Jaltelio.Common.Hardware.WaterMeter.WaterMeterCore
 		}
 
 		/// <summary>
-		/// Stops measurement on all meters to turn the LED off; it neither disposes nor removes
-		/// them.
+		/// Runs the test-bench shutdown on all meters to turn the LED off; it neither disposes nor
+		/// removes them.
 		/// </summary>
 		public void DisposeTestBench()
 		{
 			_logger.Info("Dispose batch make sure green LED is off");
-			BatchCallStopMeasurement action = new();
+			BatchCallTestBenchDispose action = new();
 			action.RunAction(ListOfMeters);
 		}
 

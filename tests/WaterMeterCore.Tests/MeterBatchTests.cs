@@ -21,6 +21,11 @@ namespace WaterMeterCore.Tests
 			}
 		}
 
+		/// <summary>
+		/// A second meter type, for configuration loaded once per type.
+		/// </summary>
+		private class OtherTypeMeter(int slot) : StandInMeter(slot, "other");
+
 		private static MeterBatch NewBatch(params StandInMeter[] meters)
 		{
 			var batch = new MeterBatch("config-folder");
@@ -50,6 +55,17 @@ namespace WaterMeterCore.Tests
 			var meter = new StandInMeter(1, "SN-1");
 			empty.AddMeter(meter);
 			Assert.Equal(Path.GetDirectoryName(typeof(MeterBatch).Assembly.Location), meter.ConfigurationLocation);
+		}
+
+		[Fact]
+		public void ConfigurationLoadsOnceForEachMeterType()
+		{
+			var meters = new[] { new StandInMeter(1, "SN-1"), new StandInMeter(2, "SN-2"), new OtherTypeMeter(3) };
+			NewBatch(meters);
+
+			Assert.Equal("config-folder", meters[0].ConfigurationLocation);
+			Assert.DoesNotContain(nameof(StandInMeter.LoadConfiguration), meters[1].Calls);
+			Assert.Equal("config-folder", meters[2].ConfigurationLocation);
 		}
 
 		[Theory]
@@ -90,6 +106,18 @@ namespace WaterMeterCore.Tests
 
 			Assert.Empty(batch.ListOfMeters);
 			Assert.All(meters, m => Assert.Single(m.Calls, nameof(IMeter.DisposeMeter)));
+		}
+
+		[Fact]
+		public void DisposeTestBenchShutsDownEveryMeterAndKeepsThem()
+		{
+			var meters = Meters(1, 2, 3);
+			var batch = NewBatch(meters);
+
+			batch.DisposeTestBench();
+
+			Assert.All(meters, m => Assert.Equal(nameof(IMeter.TestBenchDispose), m.Calls.Last()));
+			Assert.Equal(meters, batch.GetCurrentMeter());
 		}
 
 		[Fact]
